@@ -304,6 +304,7 @@ namespace XUtility {
 			file.WriteLine(x);
 		}
 		file.Close(); //close file
+		if(!OperatingSystem.IsWindows()) File.SetUnixFileMode(workingDir+fileName, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
 
 		Process theProcess = new Process();
 		theProcess.EnableRaisingEvents=false;
