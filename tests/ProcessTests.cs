@@ -36,7 +36,6 @@ namespace XUtility.Tests {
 	[Fact]
 	public void hexecAndPkill(){
 		Utility.hexec(sleeper(), "30", false);
-		Thread.Sleep(300);
 		Utility.pkill(name, true);
 		Thread.Sleep(300);
 		Assert.Single(Process.GetProcessesByName(name));
