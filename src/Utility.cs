@@ -23,7 +23,7 @@ namespace XUtility {
 		try {
 			Uri pageCall = new Uri(whichURL);
 			WebRequest pageRequest = WebRequest.Create(pageCall);
-			WebResponse pageResponse = pageRequest.GetResponse();
+			using WebResponse pageResponse = pageRequest.GetResponse();
 
 			if(pageResponse is HttpWebResponse) {
 				HttpWebResponse httpResponse = (HttpWebResponse)pageResponse;
@@ -39,7 +39,7 @@ namespace XUtility {
 				int r = 1/d;
 			}
 			//Convert BYTESTREAM to STRING
-			StreamReader pStreamR = new StreamReader(pageStream, System.Text.Encoding.ASCII);
+			StreamReader pStreamR = new StreamReader(pageStream, System.Text.Encoding.UTF8);
 			String response = pStreamR.ReadToEnd();
 
 			//Set local buffer
@@ -78,7 +78,8 @@ namespace XUtility {
 		        	f.Close(); //close file
 	         	}
 
-			//trim newline off end
+			//an empty file has no lines; else trim newline off end
+			if(acquired.Length == 0) return new String[0];
 			acquired = acquired.Substring(0, acquired.Length-1);
 
 			//split and return
@@ -230,10 +231,9 @@ namespace XUtility {
 	public static void pkill(String theProcess){
 		Process[] procs = Process.GetProcesses();
 		foreach(Process p in procs){
-			// Substring match on the process's ToString, so a short name can match several
-			// unrelated processes.
-			if(p.ToString().IndexOf(theProcess)>-1){
-				p.Kill();
+			// Only processes whose name is theProcess; one that may not be killed is passed over.
+			if(p.ProcessName.Equals(theProcess)){
+				try{ p.Kill(); }catch(System.ComponentModel.Win32Exception){}
 			}
 		}
 	}//method
@@ -245,13 +245,13 @@ namespace XUtility {
 	public static void pkill(String theProcess, bool soft){
 		Process[] procs = Process.GetProcesses();
 		foreach(Process p in procs){
-			if(p.ToString().IndexOf(theProcess)>-1){
+			if(p.ProcessName.Equals(theProcess)){
 			        if(soft){
 					// CloseMainWindow only asks the process to close; processes without a main
 					// window are left running.
 					p.CloseMainWindow();
 				}else{
-					p.Kill();
+					try{ p.Kill(); }catch(System.ComponentModel.Win32Exception){}
 				}
 			}
 		}
@@ -284,14 +284,14 @@ namespace XUtility {
 		theProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 		theProcess.Start();
 		//Get Output
-	      	String outAll = theProcess.StandardOutput.ReadToEnd().Substring(2);
+	      	String outAll = theProcess.StandardOutput.ReadToEnd();
+		if(outAll.StartsWith("\r\n")) outAll = outAll.Substring(2); //drop a leading line break
 		String[] output = outAll.Split('\n');
 	      	theProcess.WaitForExit();
 	      	// The six second pause runs after the process has already exited, so every call takes
 	      	// at least six seconds longer.
 	      	pause(6, "sec"); //give the server 6 seconds to load
-	      	// Kills every process whose ToString contains processName, not only the one started
-	      	// here.
+	      	// Kills every process named processName, not only the one started here.
 	      	pkill(processName, false);
 		return output;
 	}//method
@@ -316,7 +316,8 @@ namespace XUtility {
 		theProcess.Start();
 
 		//Get Output
-	      	String outAll = theProcess.StandardOutput.ReadToEnd().Substring(2);
+	      	String outAll = theProcess.StandardOutput.ReadToEnd();
+		if(outAll.StartsWith("\r\n")) outAll = outAll.Substring(2); //drop a leading line break
 		String[] output = outAll.Split('\n');
 	      	theProcess.WaitForExit();
 		if(cleanup){
@@ -329,9 +330,11 @@ namespace XUtility {
 	getThisIP
 	*/
 	public static String getThisIP(){
-		// Takes the fourth line of the page; a reply with fewer than four lines throws
-		// IndexOutOfRange, and the failure result from getHTML holds only one element.
-		String pageR = getHTML("http://www.whatismyip.com/")[3];
+		// Takes the fourth line of the page; a reply with fewer than four lines, such as the
+		// failure result from getHTML, gives an empty string.
+		String[] page = getHTML("http://www.whatismyip.com/");
+		if(page.Length < 4) return "";
+		String pageR = page[3];
 		// Takes the fifth space-separated token of that line, so the result depends on the exact
 		// page layout.
 		return(Split(pageR, " ")[4]);

@@ -31,11 +31,12 @@ namespace XUtility.Tests {
 
 	/*
 	hexecAndPkill
-	hexec starts the sleeper; a soft pkill leaves it (no main window), a hard one kills it
+	hexec starts the sleeper; part of its name or a soft pkill leaves it (no main window), a hard one kills it
 	*/
 	[Fact]
 	public void hexecAndPkill(){
 		Utility.hexec(sleeper(), "30", false);
+		Utility.pkill(name.Substring(0, name.Length-1));
 		Utility.pkill(name, true);
 		Thread.Sleep(300);
 		Assert.Single(Process.GetProcessesByName(name));
@@ -45,7 +46,7 @@ namespace XUtility.Tests {
 
 	/*
 	hexec_CL
-	returns the program's output after its first two characters, and kills processName
+	returns the program's output less a leading line break, and kills processName; a short output comes back whole
 	*/
 	[Fact]
 	public void hexec_CL(){
@@ -53,6 +54,8 @@ namespace XUtility.Tests {
 		File.SetUnixFileMode(dir+"run.sh", UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
 		Assert.Equal(new String[]{"one", "two", ""}, Utility.hexec_CL(name, dir, "run.sh"));
 		Assert.False(running());
+		File.WriteAllText(dir+"run.sh", "#!/bin/sh\nprintf x\n");
+		Assert.Equal(new String[]{"x"}, Utility.hexec_CL(name, dir, "run.sh"));
 	}//method
 
 	/*
@@ -66,6 +69,8 @@ namespace XUtility.Tests {
 		String[] output = Utility.hexec_NFCL(name, dir, "run.sh", "#!/bin/sh\nprintf '\\r\\n'\necho one\necho two", cleanup);
 		Assert.Equal(new String[]{"one", "two", ""}, output);
 		Assert.Equal(!cleanup, File.Exists(dir+"run.sh"));
+		Assert.Equal(new String[]{"x"}, Utility.hexec_NFCL(name, dir, "short.sh", "#!/bin/sh\nprintf x", cleanup));
+		Assert.Equal(!cleanup, File.Exists(dir+"short.sh"));
 	}//method
     }//class
 }
