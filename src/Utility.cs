@@ -299,9 +299,9 @@ namespace XUtility {
 	public static String[] hexec_NFCL(String processName, String workingDir, String fileName, String content, bool cleanup){
 		//Write new temp file to server (have to do this, no arguments option for this format)
 		StreamWriter file = new StreamWriter(workingDir+fileName);
-		String[] vs = Split(content, "\n");
-		foreach(String x in vs){
-			file.WriteLine(x);
+		String[] lines = Split(content, "\n");
+		foreach(String line in lines){
+			file.WriteLine(line);
 		}
 		file.Close(); //close file
 		if(!OperatingSystem.IsWindows()) File.SetUnixFileMode(workingDir+fileName, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
