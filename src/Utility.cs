@@ -83,8 +83,7 @@ namespace XUtility {
 			acquired = acquired.Substring(0, acquired.Length-1);
 
 			//split and return
-			String[] cnt = acquired.Split('\n');
-			return cnt;
+			return acquired.Split('\n');
 	      	}catch (Exception ex){
 	         	Console.WriteLine("The file could not be read:"); //error
 		     	Console.WriteLine(ex.Message);
